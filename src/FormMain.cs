@@ -653,92 +653,92 @@ namespace Real_Designer_Light
 			gph.Dispose();
 		}
 
-		private void btnOpenMotif_Click(object sender, System.EventArgs e)
+		internal void btnOpenMotif_Click(object sender, System.EventArgs e)
 		{
 			OpenMotif();
 		}
 
-		private void btnOpenCanvas_Click(object sender, System.EventArgs e)
+		internal void btnOpenCanvas_Click(object sender, System.EventArgs e)
 		{
 			OpenCanvas();
 		}
 
-		private void btnSaveCanvas_Click(object sender, System.EventArgs e)
+		internal void btnSaveCanvas_Click(object sender, System.EventArgs e)
 		{
 			SaveCanvas();
 		}
 
-		private void btnPrintCanvas_Click(object sender, System.EventArgs e)
+		internal void btnPrintCanvas_Click(object sender, System.EventArgs e)
 		{
 			PrintCanvas();
 		}
 
-		private void btnExit_Click(object sender, System.EventArgs e)
+		internal void btnExit_Click(object sender, System.EventArgs e)
 		{
 			ExitApplication();
 		}
 
-		private void btnShowMotif_Click(object sender, System.EventArgs e)
+		internal void btnShowMotif_Click(object sender, System.EventArgs e)
 		{
 			ShowMotif();
 		}
 
-		private void btnShowCanvas_Click(object sender, System.EventArgs e)
+		internal void btnShowCanvas_Click(object sender, System.EventArgs e)
 		{
 			ShowCanvas();
 		}
 
-		private void btnAbout_Click(object sender, System.EventArgs e)
+		internal void btnAbout_Click(object sender, System.EventArgs e)
 		{
 			ShowAbout();
 		}
 
-		private void btnMotif_L_Click(object sender, System.EventArgs e)
+		internal void btnMotif_L_Click(object sender, System.EventArgs e)
 		{
 			MotifLarger();
 		}
 
-		private void btnMotif_S_Click(object sender, System.EventArgs e)
+		internal void btnMotif_S_Click(object sender, System.EventArgs e)
 		{
 			MotifSmaller();
 		}
 
-		private void btnCanvas_L_Click(object sender, System.EventArgs e)
+		internal void btnCanvas_L_Click(object sender, System.EventArgs e)
 		{
 			CanvasLarger();
 		}
 
-		private void btnCanvas_S_Click(object sender, System.EventArgs e)
+		internal void btnCanvas_S_Click(object sender, System.EventArgs e)
 		{
 			CanvasSmaller();
 		}
 
-		private void btnGoToWeb_Click(object sender, System.EventArgs e)
+		internal void btnGoToWeb_Click(object sender, System.EventArgs e)
 		{
 			GoToWebSite();
 		}
 
-		private void btnRotate_Click(object sender, System.EventArgs e)
+		internal void btnRotate_Click(object sender, System.EventArgs e)
 		{
 			AutoRotaion_R();
 		}
 
-		private void btnRotateRev_Click(object sender, System.EventArgs e)
+		internal void btnRotateRev_Click(object sender, System.EventArgs e)
 		{
 			AutoRotation_L();
 		}
 
-		private void btnStep_Click(object sender, System.EventArgs e)
+		internal void btnStep_Click(object sender, System.EventArgs e)
 		{
 			StepRotation_R();
 		}
 
-		private void btnStepRev_Click(object sender, System.EventArgs e)
+		internal void btnStepRev_Click(object sender, System.EventArgs e)
 		{
 			StepRotation_L();
 		}
 
-		private void btnStop_Click(object sender, System.EventArgs e)
+		internal void btnStop_Click(object sender, System.EventArgs e)
 		{
 			StopRotation();
 		}
