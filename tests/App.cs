@@ -20,6 +20,8 @@ public abstract class App : IDisposable
 	protected App()
 	{
 		Directory.CreateDirectory(dir);
+		// Mono's file dialog falls back to the desktop folder when the last folder it used is gone.
+		Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
 		main = new FormMain();
 		main.Show();
 		Application.DoEvents();
@@ -112,7 +114,7 @@ public abstract class App : IDisposable
 		{
 			for (int y = 0; y < h; y++)
 				for (int x = 0; x < w; x++)
-					bmp.SetPixel(x, y, Color.FromArgb(x * 255 / w, y * 255 / h, (x + y) % 2 * 200));
+					bmp.SetPixel(x, y, Color.FromArgb(x * 255 / w, y * 255 / h, 128));
 			bmp.Save(path, ImageFormat.Jpeg);
 		}
 		return path;

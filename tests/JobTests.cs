@@ -96,4 +96,131 @@ public class JobTests : App
 		Assert.True(int.Parse(box.Groups[1].Value) > int.Parse(box.Groups[2].Value));
 		Assert.Contains("/Width 1200", text);
 	}
+
+	[Fact]
+	public void RotateTurnsFiveDegreesATickUntilStopped()
+	{
+		PressWithFile("モチーフを開く", WriteMotif("m.jpg", 320, 300), "Open");
+		ClickMotif(150, 140);
+		var before = new Bitmap(main.bmpPrimeCanvas);
+		SynthImage s = main.synthImg;
+		Press("回転");
+		Assert.True(PumpUntil(() => s.phase != 0, 3000));
+		Assert.Equal(5, s.phase);
+		Assert.NotEqual(before.GetPixel(150, 190), main.bmpPrimeCanvas.GetPixel(150, 190));
+		Assert.True(PumpUntil(() => s.phase != 5, 3000));
+		Assert.Equal(10, s.phase);
+		Press("停止");
+		PumpUntil(() => false, 1500);
+		Assert.Equal(10, s.phase);
+		Press("逆回転");
+		Assert.True(PumpUntil(() => s.phase != 10, 3000));
+		Assert.Equal(5, s.phase);
+		Press("停止");
+	}
+
+	[Fact]
+	public void StepsTurnFiveDegreesWrapAndStopTheTimer()
+	{
+		SynthImage s = main.synthImg;
+		Press("ステップ逆回転");
+		Assert.Equal(355, s.phase);
+		Press("ステップ回転");
+		Press("回転");
+		Press("ステップ回転");
+		Assert.Equal(5, s.phase % 360);
+		PumpUntil(() => false, 1500);
+		Assert.Equal(5, s.phase % 360);
+	}
+
+	[Fact]
+	public void MotifZoomStepsBetween25And500Percent()
+	{
+		Press("モチーフの拡大");
+		Assert.Equal("モチーフ :125%", FormMain.frmMotif.Text);
+		Assert.Equal(500, FormMain.frmMotif.pbMotif.Image.Width);
+		for (int k = 0; k < 10; k++) Press("モチーフの拡大");
+		Assert.Equal("モチーフ :500%", FormMain.frmMotif.Text);
+		Assert.Equal(2000, FormMain.frmMotif.pbMotif.Image.Width);
+		for (int k = 0; k < 12; k++) Press("モチーフの縮小");
+		Assert.Equal("モチーフ :25%", FormMain.frmMotif.Text);
+		Assert.Equal(100, FormMain.frmMotif.pbMotif.Image.Height);
+	}
+
+	[Fact]
+	public void CanvasZoomStepsBetween25And200PercentAndTakesTheMouseOnlyAt100()
+	{
+		Press("キャンバスの拡大");
+		Assert.Equal("キャンバス :125%", FormMain.frmCanvas.Text);
+		Assert.False(FormMain.frmCanvas.pbCanvas.Enabled);
+		for (int k = 0; k < 10; k++) Press("キャンバスの拡大");
+		Assert.Equal("キャンバス :200%", FormMain.frmCanvas.Text);
+		Assert.Equal(2400, FormMain.frmCanvas.pbCanvas.Image.Width);
+		for (int k = 0; k < 12; k++) Press("キャンバスの縮小");
+		Assert.Equal("キャンバス :25%", FormMain.frmCanvas.Text);
+		ClickMotif(10, 10);
+		Assert.Equal(new Size(300, 225), FormMain.frmCanvas.pbCanvas.Image.Size);
+		for (int k = 0; k < 3; k++) Press("キャンバスの拡大");
+		Assert.Equal("キャンバス :100%", FormMain.frmCanvas.Text);
+		Assert.True(FormMain.frmCanvas.pbCanvas.Enabled);
+	}
+
+	[Fact]
+	public void ClosedWindowsComeBackWithTheirButtons()
+	{
+		FormMotif motif = FormMain.frmMotif;
+		motif.Close();
+		Assert.StartsWith("モチーフを再度表示する場合は", Status);
+		Press("モチーフを表示");
+		Assert.NotSame(motif, FormMain.frmMotif);
+		Assert.True(FormMain.frmMotif.Visible);
+		Assert.Same(main.bmpPrimeMotif, FormMain.frmMotif.pbMotif.Image);
+
+		FormCanvas canvas = FormMain.frmCanvas;
+		canvas.Close();
+		Assert.StartsWith("キャンバスを再度表示する場合は", Status);
+		Press("キャンバスを表示");
+		Assert.NotSame(canvas, FormMain.frmCanvas);
+		Assert.True(FormMain.frmCanvas.Visible);
+		Assert.Same(main.bmpPrimeCanvas, FormMain.frmCanvas.pbCanvas.Image);
+	}
+
+	[Fact]
+	public void AboutBoxShowsTheTitleAndCloses()
+	{
+		string shown = null;
+		Answer(f =>
+		{
+			if (!(f is DialogAboutBox)) return false;
+			shown = Find<Label>(f, l => true).Text;
+			return ClickButton(f, "OK");
+		});
+		Press("バージョン情報");
+		Assert.Equal(main.Text, shown);
+		Assert.Empty(Application.OpenForms.OfType<DialogAboutBox>());
+	}
+
+	[Fact]
+	public void ExitClosesTheProgram()
+	{
+		Press("終了");
+		Assert.True(main.IsDisposed);
+		Assert.Empty(Application.OpenForms);
+	}
+
+	// At 200 % a click maps back to half the display position, and the mark, drawn on the zoomed
+	// picture, points along the phase: down at 90 degrees.
+	[Fact]
+	public void ZoomedClickSamplesTheMotifPointAndMarksThePhase()
+	{
+		for (int k = 0; k < 4; k++) Press("モチーフの拡大");
+		main.synthImg.SetPhase(90);
+		ClickMotif(120, 100);
+		Assert.Equal(60, main.synthImg.Xc);
+		Assert.Equal(50, main.synthImg.Yc);
+		var shown = (Bitmap)FormMain.frmMotif.pbMotif.Image;
+		Assert.Equal(800, shown.Width);
+		Assert.Equal(Color.LimeGreen.ToArgb(), shown.GetPixel(120, 100 + 150).ToArgb());
+		Assert.NotEqual(Color.LimeGreen.ToArgb(), shown.GetPixel(120 + 50, 100).ToArgb());
+	}
 }
