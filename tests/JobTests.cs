@@ -55,6 +55,7 @@ public class JobTests : App
 			AssertSame(file, main.bmpPrimeMotif);
 		Assert.Same(main.bmpPrimeMotif, FormMain.frmMotif.pbMotif.Image);
 		Assert.Equal("モチーフ :100%", FormMain.frmMotif.Text);
+		Assert.StartsWith("モチーフのお好きな位置をクリックします", Status);
 	}
 
 	[Fact]
