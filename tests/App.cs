@@ -106,17 +106,21 @@ public abstract class App : IDisposable
 			.Invoke(FormMain.frmMotif.pbMotif, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
 	}
 
-	// A JPEG whose colours change with both x and y, so each pixel tells where it came from.
+	// Colours that change with both x and y, so each pixel tells where it came from.
+	protected static Bitmap Gradient(int w, int h)
+	{
+		var bmp = new Bitmap(w, h);
+		for (int y = 0; y < h; y++)
+			for (int x = 0; x < w; x++)
+				bmp.SetPixel(x, y, Color.FromArgb(x * 255 / w, y * 255 / h, 128));
+		return bmp;
+	}
+
 	protected string WriteMotif(string name, int w, int h)
 	{
 		string path = Path.Combine(dir, name);
-		using (var bmp = new Bitmap(w, h))
-		{
-			for (int y = 0; y < h; y++)
-				for (int x = 0; x < w; x++)
-					bmp.SetPixel(x, y, Color.FromArgb(x * 255 / w, y * 255 / h, 128));
+		using (Bitmap bmp = Gradient(w, h))
 			bmp.Save(path, ImageFormat.Jpeg);
-		}
 		return path;
 	}
 

@@ -9,15 +9,6 @@ public class SynthImageTests : App
 {
 	readonly Bitmap src = Gradient(400, 400);
 
-	static Bitmap Gradient(int w, int h)
-	{
-		var bmp = new Bitmap(w, h);
-		for (int y = 0; y < h; y++)
-			for (int x = 0; x < w; x++)
-				bmp.SetPixel(x, y, Color.FromArgb(x * 255 / w, y * 255 / h, 128));
-		return bmp;
-	}
-
 	Bitmap Unit(Action<SynthImage> transform)
 	{
 		var mid = new Bitmap(200, 200);
