@@ -797,17 +797,9 @@ namespace Real_Designer_Light
 				row1y = sizeRepeatY / 2 + 1;
 			}
 
-			if (row1y % 2 == 0)
-			{
-				// row1xy is row1y/2 rounded up. Writes reach row1y + 2*row1xy - 1 with no bounds
-				// test, so bmpMid must be at least that wide and high: 199 for size 200, but 202
-				// for size 201.
-				row1xy = row1y / 2;
-			}
-			else
-			{
-				row1xy = row1y / 2 + 1;
-			}
+			// row1xy is row1y/2 rounded down. Writes reach from row1y - 2*row1xy to
+			// row1y + 2*row1xy - 1 with no bounds test: 0 to 199 for size 200, 1 to 200 for size 201.
+			row1xy = row1y / 2;
 
 			// Every pixel is written even when its sample falls outside the source, reusing the
 			// last colour read.

@@ -78,6 +78,14 @@ public class SynthImageTests : App
 		for (int y = 0; y < 200; y += 3)
 			for (int x = 0; x < 200; x += 4)
 				AssertAll(unit.GetPixel(x, y), unit, 199 - x, y, x, 199 - y);
+
+		// A unit whose half is odd stays inside its own size.
+		main.synthImg.SetSizeRepeat(198, 198);
+		unit = Unit(s => s.Mirror16P());
+		AssertAll(src.GetPixel(200, 200), unit, 99, 99);
+		for (int y = 1; y < 197; y += 3)
+			for (int x = 1; x < 197; x += 4)
+				AssertAll(unit.GetPixel(x, y), unit, 197 - x, y, x, 197 - y);
 	}
 
 	// Rounding the turned coordinates moves a pixel by one or two, so colours are compared with a
