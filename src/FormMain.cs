@@ -510,6 +510,7 @@ namespace Real_Designer_Light
 				bmpPrimeCanvas.SetResolution((float) 100, (float) 100);
 
 				PrintDocument docPrint = new PrintDocument();
+				docPrint.PrinterSettings = printDialog1.PrinterSettings;
 				docPrint.PrintPage += new PrintPageEventHandler(this.printDocument1_PrintPage);
 				// A 1200x900 canvas is wider than tall, so landscape fits it better on the page.
 				docPrint.DefaultPageSettings.Landscape = true;

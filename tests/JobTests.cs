@@ -80,22 +80,40 @@ public class JobTests : App
 		Assert.Equal(100f, main.bmpPrimeCanvas.VerticalResolution);
 	}
 
+	// Printed on PDF2, the second PDF queue, picked in the print dialog in place of the default.
 	[Fact]
-	public void PrintCanvasLeavesOneLandscapePage()
+	public void PrintCanvasLeavesOneLandscapePageOnThePickedPrinter()
 	{
 		string outDir = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
 		Directory.CreateDirectory(outDir);
 		var before = Directory.GetFiles(outDir, "*.pdf");
-		Answer(f => ClickButton(f, "OK"));
+		int jobs = CompletedJobs("PDF2");
+		Answer(f =>
+		{
+			ComboBox printer = Find<ComboBox>(f, c => c.Items.Contains("PDF2"));
+			if (printer == null) return false;
+			printer.SelectedItem = "PDF2";
+			return ClickButton(f, "OK");
+		});
 		Press("キャンバスの印刷");
 		string pdf = null;
 		Assert.True(PumpUntil(() => (pdf = Directory.GetFiles(outDir, "*.pdf").Except(before).FirstOrDefault()) != null, 30000));
+		Assert.True(PumpUntil(() => CompletedJobs("PDF2") > jobs, 10000));
 		string text = null;
 		PumpUntil(() => (text = File.ReadAllText(pdf)).Contains("%%EOF"), 10000);
 		Assert.Contains("/Count 1", text);
 		var box = System.Text.RegularExpressions.Regex.Match(text, @"/MediaBox \[0 0 (\d+) (\d+)\]");
 		Assert.True(int.Parse(box.Groups[1].Value) > int.Parse(box.Groups[2].Value));
 		Assert.Contains("/Width 1200", text);
+	}
+
+	static int CompletedJobs(string queue)
+	{
+		var lpstat = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("lpstat", "-W completed -o " + queue)
+			{ UseShellExecute = false, RedirectStandardOutput = true });
+		string lines = lpstat.StandardOutput.ReadToEnd();
+		lpstat.WaitForExit();
+		return lines.Split('\n').Count(l => l.StartsWith(queue + "-"));
 	}
 
 	[Fact]
