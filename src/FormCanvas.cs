@@ -148,7 +148,9 @@ namespace Real_Designer_Light
 			FormMain.frmMain.ZoomImage(FormMain.frmMain.bmpPrimeCanvas, bmp1, rtSrc, rtDst);
 			
 			// キャンバス表示先に転送
+			Image imgOld = FormMain.frmCanvas.pbCanvas.Image;
 			FormMain.frmCanvas.pbCanvas.Image = bmp1;
+			if(imgOld != null && imgOld != FormMain.frmMain.bmpPrimeCanvas) imgOld.Dispose();
 
 			// 拡大・縮小率を表示
 			FormMain.frmCanvas.Text = "キャンバス" + " :" + ZoomVal[ZoomLevel].ToString() + "%";
@@ -274,7 +276,10 @@ namespace Real_Designer_Light
 			rtDst = new Rectangle(0,0,Xdst,Ydst);
 			bmpMon = new Bitmap(Xdst,Ydst);
 			FormMain.frmMain.ZoomImage(FormMain.frmMain.bmpPrimeCanvas, bmpMon, rtSrc, rtDst);
+			// The shown copy made last time is let go; the canvas bitmap itself stays.
+			Image imgOld = pbCanvas.Image;
 			pbCanvas.Image = bmpMon;
+			if(imgOld != null && imgOld != FormMain.frmMain.bmpPrimeCanvas) imgOld.Dispose();
 		}
 
 		

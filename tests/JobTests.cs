@@ -44,6 +44,13 @@ public class JobTests : App
 		Assert.Equal(Color.Red.ToArgb(), shown.GetPixel(60, 50 - 10).ToArgb());
 		Assert.Equal(Color.LimeGreen.ToArgb(), shown.GetPixel(60 + 50, 50).ToArgb());
 		Assert.NotEqual(before, Status);
+
+		// The next click shows a new copy of the canvas and lets the shown one go.
+		Image shownCanvas = FormMain.frmCanvas.pbCanvas.Image;
+		ClickMotif(70, 50);
+		Assert.Throws<ArgumentException>(() => shownCanvas.Width);
+		Assert.Same(canvas, main.bmpPrimeCanvas);
+		Assert.Equal(1200, canvas.Width);
 	}
 
 	[Fact]
