@@ -247,7 +247,9 @@ namespace Real_Designer_Light
 			FormMain.frmMain.ZoomImage(FormMain.frmMain.bmpPrimeMotif,bmpOut,rtSrc,rtDst);
 
 			// モチーフ表示先に転送
+			Image imgOld = pbMotif.Image;
 			pbMotif.Image = bmpOut;
+			if(imgOld != null && imgOld != FormMain.frmMain.bmpPrimeMotif) imgOld.Dispose();
 
 			// 拡大・縮小率を表示
 			this.Text = "モチーフ" + " :" + ZoomVal[ZoomLevel]+ "%";
@@ -410,7 +412,10 @@ namespace Real_Designer_Light
 			}
 
 			MarkPoint(bmpMon, Xmark, Ymark);
+			// The marked copy shown last time is let go; the motif bitmap itself stays.
+			Image imgOld = pbMotif.Image;
 			pbMotif.Image = bmpMon;
+			if(imgOld != null && imgOld != FormMain.frmMain.bmpPrimeMotif) imgOld.Dispose();
 		}
 
 		
