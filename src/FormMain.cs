@@ -764,6 +764,7 @@ namespace Real_Designer_Light
 			tmrRotation.Enabled = false;
 			Bitmap bmpRot = new Bitmap(frmMain.bmpPrimeMotif);
 			RotateMotif(bmpRot, false);
+			bmpRot.Dispose();
 		}
 
 		public void StepRotation_R()
@@ -771,6 +772,7 @@ namespace Real_Designer_Light
 			tmrRotation.Enabled = false;
 			Bitmap bmpRot = new Bitmap(frmMain.bmpPrimeMotif);
 			RotateMotif(bmpRot, true);
+			bmpRot.Dispose();
 		}
 
 
@@ -779,6 +781,7 @@ namespace Real_Designer_Light
 			// Rotation works on a copy, so bmpPrimeMotif itself is not drawn over.
 			Bitmap bmpRot = new Bitmap(frmMain.bmpPrimeMotif);
 			RotateMotif(bmpRot, direction);
+			bmpRot.Dispose();
 		}
 
 
@@ -886,6 +889,7 @@ namespace Real_Designer_Light
 			tmrRotation.Enabled = false;
 			Bitmap bmpRot = new Bitmap(frmMain.bmpPrimeMotif);
 			RotateMotif(bmpRot, true);
+			bmpRot.Dispose();
 		}
 		public void StopRotation()
         {

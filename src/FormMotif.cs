@@ -165,12 +165,14 @@ namespace Real_Designer_Light
 			// The mark is drawn at the raw click position because it goes onto the zoomed display
 			// bitmap, not onto the motif itself.
 			DisplayImage(bmpMotifBackup, e.X, e.Y);
+			bmpMotifBackup.Dispose();
 
 			// 入力をorgで受け取る
 			this.Cursor = Cursors.WaitCursor;
 			Compose1(Xorg, Yorg);
 			// キャンバス画像を呼び出す
 			FormMain.frmCanvas.DisplayImage(bmpCanvasBackup, 0, 0);
+			bmpCanvasBackup.Dispose();
 			this.Cursor = Cursors.Default;
 
 			// プログラムの稼働状況を表示
