@@ -273,6 +273,7 @@ namespace Real_Designer_Light
 			gphInit.Dispose();
 			// モチーフ用フォームに画像を表示
 			frmMotif.SetScrollBorder(fileImg.Width, fileImg.Height);
+			fileImg.Dispose();
 			frmMotif.pbMotif.Image = bmpPrimeMotif;
 			frmMotif.Text = "モチーフ :" + frmMotif.ZoomVal[frmMotif.ZoomLevel] + "%";
 
@@ -295,6 +296,7 @@ namespace Real_Designer_Light
 				gphInit.Dispose();
 				// モチーフ用フォームに画像を表示
 				frmMotif.SetScrollBorder(fileImg.Width, fileImg.Height);
+				fileImg.Dispose();
 				frmMotif.pbMotif.Image = bmpPrimeMotif;
 				frmMotif.Text = "モチーフ :" + frmMotif.ZoomVal[frmMotif.ZoomLevel] + "%";
 				flagMotifBuilt = true;
@@ -473,6 +475,7 @@ namespace Real_Designer_Light
 				Graphics gphCanvas = Graphics.FromImage(bmpPrimeCanvas);
 				gphCanvas.DrawImage(fileImg, recImg, recImg, GraphicsUnit.Pixel);
 				gphCanvas.Dispose();
+				fileImg.Dispose();
 				frmCanvas.pbCanvas.Image = bmpPrimeCanvas;
 			}
 		}
