@@ -240,6 +240,7 @@ namespace Real_Designer_Light
 			FormMain.frmMain.bmpPrimeCanvas = new Bitmap(newW, newH);	// ビットマップ用の器を用意する
 			Graphics		pg1 = Graphics.FromImage(FormMain.frmMain.bmpPrimeCanvas);
 			pg1.Clear(Color.White);
+			pg1.Dispose();
 			pbCanvas.Image = FormMain.frmMain.bmpPrimeCanvas;
 
 			// キャンバス画像の設定を保存しておく

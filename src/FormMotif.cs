@@ -222,8 +222,10 @@ namespace Real_Designer_Light
 			pg1.DrawEllipse(pn1 , X - MarkSize1 , Y - MarkSize1 , 2*MarkSize1 , 2*MarkSize1);
 			pg1.DrawLine(pn1 , X - MarkSize2 , Y , X + MarkSize2 , Y );
 			pg1.DrawLine(pn1 , X , Y - MarkSize2 , X , Y + MarkSize2 );
+			pn1.Dispose();
 			pn1 = new Pen(Color.LimeGreen, 1);
 			pg1.DrawLine(pn1 , X , Y , Xp1 , Yp1 );
+			pn1.Dispose();
 			pg1.Dispose();
 		}
 
@@ -363,6 +365,7 @@ namespace Real_Designer_Light
 			FormMain.frmMain.bmpPrimeMotif = new Bitmap(newW, newH);	// ビットマップ用の器を用意する
 			Graphics		pg1 = Graphics.FromImage(FormMain.frmMain.bmpPrimeMotif);
 			pg1.Clear(Color.White);
+			pg1.Dispose();
 			pbMotif.Image = FormMain.frmMain.bmpPrimeMotif;
 
 
