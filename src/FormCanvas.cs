@@ -287,7 +287,7 @@ namespace Real_Designer_Light
 		
 		private void FormCanvas_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{// キーイベント	
-			if(e.KeyData == Keys.Control)
+			if(e.KeyCode == Keys.ControlKey)
 			{
 				FormMain.frmMain.Activate();
             }

@@ -430,7 +430,7 @@ namespace Real_Designer_Light
 		/// </summary>
 		private void FormMotif_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{// キーイベント	
-			if(e.KeyData == Keys.Control)
+			if(e.KeyCode == Keys.ControlKey)
 			{
 				FormMain.frmMain.Activate();
 			}
