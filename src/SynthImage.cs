@@ -525,7 +525,7 @@ namespace Real_Designer_Light
 			double radian = phase * Math.PI / 180;
 
 
-			if (sizeRepeatY % 2 == 0)
+			if (sizeRepeatX % 2 == 0)
 			{
 				row1x = sizeRepeatX / 2;
 			}
