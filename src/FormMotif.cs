@@ -287,6 +287,7 @@ namespace Real_Designer_Light
 		{// ビットマップ上にパターンを配置する
 
 			// パターンを敷き詰める
+			FormMain.frmMain.bmpSecondCanvas.Dispose();
 			FormMain.frmMain.bmpSecondCanvas = new Bitmap(FormMain.frmMain.bmpPrimeCanvas); // 敷き詰め済みの図
 			// bmpSecondCanvas is taken from bmpPrimeCanvas before SimpleTile runs.
 			FormMain.frmMain.synthImg.SimpleTile();
