@@ -71,14 +71,12 @@ namespace Real_Designer_Light
 			ZoomVal[0] = 25;
 			ZoomVal[1] = 50;
 			ZoomVal[2] = 75;
-			// MAXELEM is 100, so this entry is 100%.
-			ZoomVal[3] = MAXELEM;
+			ZoomVal[3] = 100;
 			ZoomVal[4] = 125;
 			ZoomVal[5] = 150;
 			ZoomVal[6] = 175;
 			ZoomVal[7] = 200;
-			// HEIGHT_DEFAULTMOTIF is 400, so this entry is 400%.
-			ZoomVal[8] = HEIGHT_DEFAULTMOTIF;
+			ZoomVal[8] = 400;
 			ZoomVal[9] = 500;
 			ZoomLevel = 3;
 			zoomRatio = (float)1.0;
@@ -338,8 +336,8 @@ namespace Real_Designer_Light
 			int newW, newH;
 
 			// Any unit string not matched below leaves the motif at 100×100 pixels.
-			newW = MAXELEM;
-			newH = MAXELEM;
+			newW = 100;
+			newH = 100;
 
 			// Unit strings must match the dialog's text exactly, including the Japanese part.
 			switch (unit)
