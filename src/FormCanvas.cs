@@ -60,7 +60,7 @@ namespace Real_Designer_Light
 			ZoomVal[6] = 175;
 			ZoomVal[7] = 200;
 			ZoomLevel = 3;
-			zoomRatio = (float)1.0;
+			zoomRatio = 1.0f;
 			this.Text = "キャンバス" + " :" + ZoomVal[ZoomLevel].ToString() + "%";
 
 			// プリンタの解像度に関する初期化

@@ -92,7 +92,7 @@ namespace Real_Designer_Light
 		private short[] UserKeyCode;
 		private short[] TrueKeyCode;
 
-		public FormMain.ScrollType ScrollDirection;
+		public ScrollType ScrollDirection;
 
 		/// <summary>
 		/// デザイナ サポートに必要なメソッドです。
@@ -229,8 +229,8 @@ namespace Real_Designer_Light
 
 			frmMotif.SetScrollBorder(400, 400);
 			frmCanvas.SetScrollBorder(400,400);
-			zoomCanvas = (float) 1.0;
-			zoomMotif  = (float) 1.0;
+			zoomCanvas = 1.0f;
+			zoomMotif  = 1.0f;
 			// Timerコンポーネントの周期を設定
 			tmrRotation.Interval = 1050;
 
@@ -499,7 +499,7 @@ namespace Real_Designer_Light
 			saveFileDialog1.Filter = "JPEG(*.jpg)|*.jpg";
 			if(saveFileDialog1.ShowDialog() == DialogResult.OK){
 				// 印刷時のために画像解像度変更
-				bmpPrimeCanvas.SetResolution((float) 100, (float) 100);
+				bmpPrimeCanvas.SetResolution(100, 100);
 
 				string filename = saveFileDialog1.FileName;
 				string ext = Path.GetExtension(filename);		// 拡張子の取得
@@ -510,7 +510,7 @@ namespace Real_Designer_Light
 		public void PrintCanvas()
 		{
 			if(printDialog1.ShowDialog() == DialogResult.OK){
-				bmpPrimeCanvas.SetResolution((float) 100, (float) 100);
+				bmpPrimeCanvas.SetResolution(100, 100);
 
 				PrintDocument docPrint = new PrintDocument();
 				docPrint.PrinterSettings = printDialog1.PrinterSettings;

@@ -79,7 +79,7 @@ namespace Real_Designer_Light
 			ZoomVal[8] = 400;
 			ZoomVal[9] = 500;
 			ZoomLevel = 3;
-			zoomRatio = (float)1.0;
+			zoomRatio = 1.0f;
 			this.Text = "モチーフ" + " :" + "100" + "%";
 
 			// プリンタの解像度に関する初期化
@@ -150,8 +150,8 @@ namespace Real_Designer_Light
 			int Xorg, Yorg;
 			// Converts display pixels to motif pixels. At zoomRatio 2.0 a click at x=300 gives
 			// x=150; integer truncation drops the fraction.
-			Xorg = (int)((float)e.X / zoomRatio);
-			Yorg = (int)((float)e.Y / zoomRatio);
+			Xorg = (int)(e.X / zoomRatio);
+			Yorg = (int)(e.Y / zoomRatio);
 			// 表示領域の中心位置を記録する
 			FormMain.frmMain.synthImg.xd = e.X;
 			FormMain.frmMain.synthImg.yd = e.Y;
@@ -207,12 +207,12 @@ namespace Real_Designer_Light
 			int Xp1, Yp1;
 			double  angRad, rad;
 
-			angRad = (double)(FormMain.frmMain.synthImg.phase * System.Math.PI / 180.0);
+			angRad = FormMain.frmMain.synthImg.phase * System.Math.PI / 180.0;
 			// Line length scales with zoom: repeats of 100 and 60 at zoomRatio 1.0 give (100+60)/4
 			// = 40 pixels. Screen y grows downward, so a 90° phase points down.
 			rad = (zoomRatio * ((double)FormMain.frmMain.synthImg.sizeRepeatX + (double)FormMain.frmMain.synthImg.sizeRepeatY) / 4);
-			Xp1 = (int)(rad * System.Math.Cos((double)angRad)) + X;
-			Yp1 = (int)(rad * System.Math.Sin((double)angRad)) + Y;
+			Xp1 = (int)(rad * System.Math.Cos(angRad)) + X;
+			Yp1 = (int)(rad * System.Math.Sin(angRad)) + Y;
 			
 
 			pg1 = Graphics.FromImage(bmpMon);
@@ -236,10 +236,10 @@ namespace Real_Designer_Light
 			Rectangle	rtSrc,rtDst;
 
 			// 拡大・縮小領域の設定
-			Xdst = System.Convert.ToInt32((float)zoomRatio * FormMain.frmMain.bmpPrimeMotif.Width);
+			Xdst = System.Convert.ToInt32(zoomRatio * FormMain.frmMain.bmpPrimeMotif.Width);
 			// Convert.ToInt32 rounds to nearest rather than truncating: 0.75 × 401 = 300.75 gives
 			// 301.
-			Ydst = System.Convert.ToInt32((float)zoomRatio * FormMain.frmMain.bmpPrimeMotif.Height);
+			Ydst = System.Convert.ToInt32(zoomRatio * FormMain.frmMain.bmpPrimeMotif.Height);
 
 			// 拡大・縮小
 			rtSrc = new Rectangle(0,0,FormMain.frmMain.bmpPrimeMotif.Width,FormMain.frmMain.bmpPrimeMotif.Height);
